@@ -20,6 +20,8 @@ public static class Program
             return 2;
         }
         load(level);
+        // The scene's first frame is drawn at once, as the engine shows a loaded scene.
+        Host.frame();
         string line;
         while ((line = Console.ReadLine()) != null)
             run(line);
