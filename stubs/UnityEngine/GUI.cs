@@ -102,7 +102,7 @@ namespace UnityEngine
         public Color textColor;
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
 }
 
 namespace UnityEngine.SocialPlatforms

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum KeyCode { None, Escape, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, Escape, UpArrow }
 
     /// <summary>The input that the host feeds: keys held, keys released this frame, axes, touches and tilt.</summary>
     public static class Input
@@ -51,7 +51,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     /// <summary>
     /// The platform, the level the host loaded, and links: with no browser or store here, OpenURL
