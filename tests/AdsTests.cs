@@ -11,6 +11,15 @@ public class AdsTests : SceneTest
         File.Copy(Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/ads/focalAd.png"), Path.Combine(folder, "image.png"), true);
     }
 
+    /// <summary>The link was opened, or with null nothing was.</summary>
+    void assertOpened(string opened)
+    {
+        if (opened == null)
+            Assert.DoesNotContain("OpenURL", output.ToString());
+        else
+            Assert.Contains(opened, output.ToString());
+    }
+
     [Theory]
     [InlineData("notification-top")]
     [InlineData("notification-bottom")]
@@ -56,10 +65,7 @@ public class AdsTests : SceneTest
         serve("newAds.txt", "notification-top\nimage.png\n" + link + "\n");
         play(0, "wait 1");
         click(drawn("ad"));
-        if (opened == null)
-            Assert.DoesNotContain("OpenURL", output.ToString());
-        else
-            Assert.Contains(opened, output.ToString());
+        assertOpened(opened);
     }
 
     [Fact]
@@ -107,9 +113,6 @@ public class AdsTests : SceneTest
         Assert.Equal(enabled == "true", drawn("window") != null);
         if (enabled == "true")
             click(Host.drawn.FindLast(d => d.kind == "button"));
-        if (opened == null)
-            Assert.DoesNotContain("OpenURL", output.ToString());
-        else
-            Assert.Contains(opened, output.ToString());
+        assertOpened(opened);
     }
 }
