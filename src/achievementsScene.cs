@@ -50,10 +50,12 @@ public class achievementsScene : MonoBehaviour
 		achName[achNum]="Race For 5 Minutes";achNum=0;
 		
 		
-		// With no saved prefs the screen keeps all flags false, and getStatus never runs, so
-		// tickIcon and achStyle stay empty.
+		// With no saved prefs the screen keeps all flags false, and getStatus shows every entry
+		// as locked.
 		if(PlayerPrefs.HasKey("ach0"))
 			getAch();
+		else
+			getStatus();
 	}
 	void getAch()
 	{

@@ -66,4 +66,14 @@ public class AchievementsTests : SceneTest
         Assert.Equal(0, Application.loadedLevel);
         Assert.NotNull(GameObject.Find("adsPopup"));
     }
+
+    [Fact]
+    public void theListShowsEveryEntryLockedBeforeAnyFlagIsSaved()
+    {
+        play(2, "wait 0.05");
+        var ticks = Host.drawn.FindAll(d => d.kind == "texture" && d.rect.x == 5);
+        Assert.Equal(16, ticks.Count);
+        Assert.All(ticks, t => Assert.StartsWith("lockedTick", t.text));
+        Assert.All(Host.drawn.FindAll(d => d.kind == "box"), b => Assert.Equal(new Color(0.5f, 0.5f, 0.5f), b.color));
+    }
 }
