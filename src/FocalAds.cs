@@ -32,11 +32,11 @@ public class FocalAds : MonoBehaviour
     public AudioClip BubbleSound;
     public GUIStyle bubbleStyle;
 
-    float sw = Screen.width;
-    float sh = Screen.height;
+    float sw;
+    float sh;
     float yOffsetBottom = 0.5f;
     float yOffsetTop = 10;
-    float yOffsetBubble = Screen.height;
+    float yOffsetBubble;
     float xOffsetBubble = 10;
     string moveSide = "left";
     float turnSpeed = 20;
@@ -49,6 +49,7 @@ public class FocalAds : MonoBehaviour
     {
         sw = Screen.width;
         sh = Screen.height;
+        yOffsetBubble = Screen.height;
 
         // This is the starting size from which the "-scale" interstitials grow.
         interHeight = 20;

@@ -44,6 +44,17 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
+    public void theBubbleRisesFromTheScreenBottomAndSways()
+    {
+        serve("newAds.txt", "bubbles\nimage.png\nhttps://games.example/nitro\n");
+        play(0, "wait 1");
+        Rect first = drawn("bubble").rect;
+        run("wait 1");
+        Assert.InRange(first.y, Screen.height - 25, Screen.height - 15);
+        Assert.NotEqual(first.x, drawn("bubble").rect.x);
+    }
+
+    [Fact]
     public void theFocalAdClosesAndAnAdTypeOfFalseShowsNothing()
     {
         serve("newAds.txt", "interstitial-scale\nimage.png\nhttps://games.example/nitro\n");

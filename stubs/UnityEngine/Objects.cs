@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -69,9 +70,18 @@ namespace UnityEngine
             return this.tag == tag;
         }
 
+        /// <summary>
+        /// As in the engine, a script whose field initializers throw is still added, with the fields
+        /// from the throw on left at their defaults, and the exception is printed.
+        /// </summary>
         public T AddComponent<T>() where T : Component, new()
         {
-            T c = new T { gameObject = this };
+            T c = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
+            Screen.constructing = true;
+            try { typeof(T).GetConstructor(Type.EmptyTypes).Invoke(c, null); }
+            catch (TargetInvocationException e) { Console.WriteLine(e.InnerException.Message); }
+            finally { Screen.constructing = false; }
+            c.gameObject = this;
             components.Add(c);
             return c;
         }

@@ -8,11 +8,19 @@ using System.Text;
 
 namespace UnityEngine
 {
-    /// <summary>The screen's size in GUI points.</summary>
+    /// <summary>The screen's size in GUI points; as in the engine, a script's constructor can't read it.</summary>
     public static class Screen
     {
-        public static int width = 1280;
-        public static int height = 720;
+        internal static bool constructing;
+
+        public static int width { get { allowed("get_width"); return 1280; } }
+        public static int height { get { allowed("get_height"); return 720; } }
+
+        static void allowed(string member)
+        {
+            if (constructing)
+                throw new InvalidOperationException(member + " is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
+        }
     }
 
     /// <summary>Frame time, scaled by timeScale, and game time for delayed destroys.</summary>
