@@ -92,7 +92,7 @@ public class adsPopup : MonoBehaviour
                         urlType = lines[4];
                         WWW img = new WWW(imgURL + imgName);
                         yield return img;
-                        if (img.isDone)
+                        if (img.isDone && string.IsNullOrEmpty(img.error))
                         {
                             PoPactive = true;
                             imgDone = true;
