@@ -113,8 +113,8 @@ public class achievements : MonoBehaviour
 		{
 			sendAch(3);
 		}
-			// This one reads the lifetime "gems" pref; the other gem checks use the current race
-			// count in GM.
+			// The "Total" ones read the lifetime "gems" pref; the other gem checks use the current
+			// race count in GM.
 			if(PlayerPrefs.GetString("ach4") == "false" && PlayerPrefs.GetInt("gems") >= 100)
 		{
 			sendAch(4);
@@ -127,7 +127,7 @@ public class achievements : MonoBehaviour
 		{
 			sendAch(6);
 		}
-		if(PlayerPrefs.GetString("ach7") == "false" && psc.gems >= 150)
+		if(PlayerPrefs.GetString("ach7") == "false" && PlayerPrefs.GetInt("gems") >= 150)
 		{
 			sendAch(7);
 		}
@@ -151,11 +151,11 @@ public class achievements : MonoBehaviour
 		{
 			sendAch(12);
 		}
-		if(PlayerPrefs.GetString("ach13") == "false" && psc.gems >= 300)
+		if(PlayerPrefs.GetString("ach13") == "false" && PlayerPrefs.GetInt("gems") >= 300)
 		{
 			sendAch(13);
 		}
-		if(PlayerPrefs.GetString("ach14") == "false" && psc.gems >= 500)
+		if(PlayerPrefs.GetString("ach14") == "false" && PlayerPrefs.GetInt("gems") >= 500)
 		{
 			sendAch(14);
 		}
