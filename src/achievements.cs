@@ -212,10 +212,11 @@ public class achievements : MonoBehaviour
 	
 	void removePop()
 	{
+		// OnGUI runs more than once a frame, so only the repaint adds the frame's time.
+		if(Event.current.type == EventType.Repaint)
 			tt+=Time.deltaTime;
 		
-		// The banner stays up for 10 seconds of accumulated frame time, counted across OnGUI
-		// calls.
+		// The banner stays up for 10 seconds of accumulated frame time.
 		if(tt>=10)
 		{
 			tt=0;

@@ -103,6 +103,15 @@ namespace UnityEngine
     }
 
     public enum TextAnchor { UpperLeft, MiddleCenter }
+
+    /// <summary>The GUI event being handled: the host calls OnGUI once a frame, as the repaint.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type = EventType.Repaint;
+    }
+
+    public enum EventType { Repaint }
 }
 
 namespace UnityEngine.SocialPlatforms
