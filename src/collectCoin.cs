@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Picks a gem up once the player comes within 0.3 units; far blocks a second report in the same
-/// frame, before Destroy has taken effect.
+/// Picks a gem up once the player comes within 0.3 units; collected blocks a second report in the
+/// same frame, before Destroy has taken effect.
 /// </summary>
 public class collectCoin : MonoBehaviour 
 {
 	GameObject player;
 	GameObject gm;
 	float distance;
-	bool far;
+	bool collected;
 	void Awake()
 	{
 		player = GameObject.Find("player");
@@ -18,9 +18,9 @@ public class collectCoin : MonoBehaviour
 	void Update()
 	{
 		distance = Vector3.Distance(player.transform.position,transform.position);
-	if(distance<0.3f && !far)
+	if(distance<0.3f && !collected)
 	{
-			far = true;
+			collected = true;
 			gm.GetComponent<GM>().sendGem();
 		Destroy(this.gameObject);
 	}
